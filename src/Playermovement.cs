@@ -131,6 +131,7 @@ public class Playermovement : MonoBehaviour
                     else
                     {
                         scoreTimes++;
+                        st.BroadcastMessage("OnBallTapped", stance);
                     }
 
                     Vector3 cameraPosition = gameCamera.transform.position;

@@ -91,8 +91,8 @@ public class SkinPanel : MonoBehaviour {
         // Without includeInactive, only active items are counted and refreshed.
         var skins = container.GetComponentsInChildren<GameSkinItemBase>();
         foreach (var skin in skins) {
-            // id=0 skins were unlocked by default
-            if (skin.lockState == GameSkinItemBase.LockState.ID ||
+            // A skin counts as unlocked when its state is Unlocked (0) or its unlock was saved.
+            if (skin.lockState == GameSkinItemBase.LockState.Unlocked ||
                 PlayerWarehouse.IsSkinUnlocked(skin.SkinName)) {
                 unlocked++;
                 skin.SetLockState(GameSkinItemBase.LockState.Unlocked);

@@ -19,6 +19,7 @@ namespace I2.Loc
             int LanguageIndx = Languages.IndexOf(LocalizationManager.CurrentLanguage);
             if (LanguageIndx < 0) { LanguageIndx = 0; }
             else { LanguageIndx = (LanguageIndx + 1) % Languages.Count; }
+            LocalizationManager.CurrentLanguage = Languages[LanguageIndx];
 
             // Reschedules itself, so this repeats every 3 seconds.
             Invoke("test", 3 );
