@@ -53,7 +53,7 @@ namespace UnityEngine
         {
             return (T)(Object)Engine.Clone((GameObject)(Object)original, parent);
         }
-        public static void Destroy(Object obj) { if ((object)obj != null) Engine.doomed.Add(obj); }
+        public static void Destroy(GameObject obj) { if ((object)obj != null) Engine.doomed.Add(obj); }
         public static void DontDestroyOnLoad(Object obj) { (obj as GameObject ?? ((Component)obj).gameObject).kept = true; }
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
         public static T[] FindObjectsOfType<T>() where T : Object
@@ -282,7 +282,7 @@ namespace UnityEngine
     {
         public const float FrameTime = 0.02f;
         internal static readonly List<GameObject> objects = new List<GameObject>();
-        internal static readonly List<Object> doomed = new List<Object>();
+        internal static readonly List<GameObject> doomed = new List<GameObject>();
         internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly List<Coroutine> routines = new List<Coroutine>();
@@ -467,15 +467,13 @@ namespace UnityEngine
             return copy;
         }
 
-        static void Kill(Object o)
+        static void Kill(GameObject go)
         {
-            var go = o as GameObject;
-            if (o.destroyed || (go == null && o == null))
+            if (go.destroyed)
             {
                 return;
             }
-            var gone = go != null ? go.Walk(true).SelectMany(g => g.components).ToList() : new List<Component> { (Component)o };
-            foreach (var b in gone.OfType<Behaviour>())
+            foreach (var b in go.Walk(true).SelectMany(g => g.components.OfType<Behaviour>()).ToList())
             {
                 if (b.live)
                 {
@@ -486,12 +484,6 @@ namespace UnityEngine
                 {
                     Call(b, "OnDestroy");
                 }
-            }
-            if (go == null)
-            {
-                o.destroyed = true;
-                ((Component)o).gameObject.components.Remove((Component)o);
-                return;
             }
             foreach (var g in go.Walk(true).ToList())
             {
@@ -568,7 +560,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get { return Engine.FrameTime; } }
-        public static float time { get { return (float)Engine.now; } }
     }
 
     public static class Input
@@ -749,8 +740,7 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture;
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture }; }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite(); }
     }
 
     public struct Rect
@@ -775,10 +765,8 @@ namespace UnityEngine
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
         public static Vector3 down { get { return new Vector3(0, -1, 0); } }
-        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp01(t); }
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-        public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator *(float d, Vector3 a) { return a * d; }
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
@@ -799,13 +787,11 @@ namespace UnityEngine
             t = Mathf.Clamp01(t);
             return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
         }
-        public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
     }
 
     public static class Mathf
     {
         public static float Abs(float f) { return Math.Abs(f); }
-        public static float Max(float a, float b) { return Math.Max(a, b); }
         public static float Min(float a, float b) { return Math.Min(a, b); }
         public static float Clamp01(float f) { return Math.Clamp(f, 0f, 1f); }
     }
@@ -817,7 +803,6 @@ namespace UnityEngine
         public static void InitState(int seed) { random = new System.Random(seed); }
         /// <summary>An int from min up to max, max left out (min when the range is empty).</summary>
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
     }
 }
 
