@@ -51,7 +51,9 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Transform parent = null) where T : Object
         {
-            return (T)(Object)Engine.Clone((GameObject)(Object)original, parent);
+            var copy = Engine.Copy((GameObject)(Object)original, parent);
+            Engine.Sync(copy);
+            return (T)(Object)copy;
         }
         public static void Destroy(GameObject obj) { if ((object)obj != null) Engine.doomed.Add(obj); }
         public static void DontDestroyOnLoad(Object obj) { (obj as GameObject ?? ((Component)obj).gameObject).kept = true; }
@@ -190,7 +192,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
-        public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             gameObject.SendMessage(methodName, value, options);
@@ -432,14 +433,7 @@ namespace UnityEngine
             }
         }
 
-        internal static GameObject Clone(GameObject original, Transform parent)
-        {
-            var copy = Copy(original, parent);
-            Sync(copy);
-            return copy;
-        }
-
-        static GameObject Copy(GameObject original, Transform parent)
+        internal static GameObject Copy(GameObject original, Transform parent)
         {
             var copy = new GameObject(parent == null || original.transform.parent == null ? original.name + "(Clone)" : original.name)
             {
@@ -768,7 +762,6 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-        public static Vector3 operator *(float d, Vector3 a) { return a * d; }
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
         public static bool operator ==(Vector3 a, Vector3 b) { return a.x == b.x && a.y == b.y && a.z == b.z; }
         public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
