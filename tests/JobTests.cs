@@ -82,7 +82,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void ReplayReloadsTheSceneAndStartsTheRound()
+    public void ReplayReloadsTheSceneToTheHomeScreen()
     {
         Play();
         var before = Game;
