@@ -59,7 +59,7 @@ public class Playermovement : MonoBehaviour
     {
         // jumping counts up by jumpStep for each physics step held; -1 means in the air and blocks
         // charging.
-        if ((jumping >= 0 && (Input.anyKey || Input.touchCount > 0)))
+        if (jumping >= 0 && (Input.anyKey || Input.touchCount > 0))
         {
             jumping += jumpStep;
             BroadcastMessage("OnHolding");
@@ -113,7 +113,6 @@ public class Playermovement : MonoBehaviour
                 return;
             }
 
-            float y = transform.position.y;
             this.DelayInvoke(0.2f, () =>
             {
                 // The landing counts only if the ball is still at rest 0.2 seconds later.
