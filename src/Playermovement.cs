@@ -14,7 +14,7 @@ public class Playermovement : MonoBehaviour
 	private GameObject gameCamera;
 	private bool ready;
 
-	private Stance stancing;
+	private Stance currentStance;
 	private GameObject jumpTarget;
 
 	void Awake()
@@ -88,12 +88,12 @@ public class Playermovement : MonoBehaviour
         }
 	}
 
-	void OnTapStage(Collision stance)
+	void OnTapStage(Collision collision)
 	{
 		// The first contact only sets the starting platform and spawns the next one.
 		if (ready == false) {
-            stancing = Stance.GetStanceFromObject(stance.gameObject);
-            MainGameController.Instance.Stage.PlayerOnStance(stancing);
+            currentStance = Stance.GetStanceFromObject(collision.gameObject);
+            MainGameController.Instance.Stage.PlayerOnStance(currentStance);
 			jumping = 0f;
 			rb.velocity = Vector3.zero;
 			rb.angularVelocity = Vector3.zero;
@@ -101,12 +101,12 @@ public class Playermovement : MonoBehaviour
 		}
 		else if(jumping != 0)
         {
-            var st = Stance.GetStanceFromObject(stance.gameObject);
+            var st = Stance.GetStanceFromObject(collision.gameObject);
             rb.velocity = Vector3.zero;
             rb.angularVelocity = Vector3.zero;
 
             // Landing back on the same platform resets the charge without scoring.
-            if (st.gameObject == stancing.gameObject)
+            if (st.gameObject == currentStance.gameObject)
             {
                 jumping = 0;
                 Debug.Log("No Jump");
@@ -120,7 +120,7 @@ public class Playermovement : MonoBehaviour
                 {
                     var audio = st.GetComponent<AudioSource>();
 
-                    float collisionRange = Mathf.Abs(stance.contacts[0].point.x - (stance.transform.position - stance.transform.localPosition).x);
+                    float collisionRange = Mathf.Abs(collision.contacts[0].point.x - (collision.transform.position - collision.transform.localPosition).x);
                     // A hit within 0.1 of centre raises the combo; otherwise the multiplier resets
                     // to 1.
                     if (collisionRange > 0.1f)
@@ -130,7 +130,7 @@ public class Playermovement : MonoBehaviour
                     else
                     {
                         scoreTimes++;
-                        st.BroadcastMessage("OnBallTapped", stance);
+                        st.BroadcastMessage("OnBallTapped", collision);
                     }
 
                     Vector3 cameraPosition = gameCamera.transform.position;
@@ -139,7 +139,7 @@ public class Playermovement : MonoBehaviour
                     AudioManager.PlayEffect(audio);
                     gameCamera.transform.DOMove(cameraPosition, 0.5f).onComplete = delegate
                     {
-                        stancing = st;
+                        currentStance = st;
                         jumping = 0;
                         // Only a platform still marked as top scores, and the mark is cleared so
                         // it scores only once.
