@@ -26,13 +26,12 @@ public class HomePanel : MonoBehaviour
         get { return PlayerSettingRW.GetPlayerIntValue("HomeBallzBadge", 0); }
         set
         {
-            int val = value;
-            PlayerSettingRW.SetPlayerValue("HomeBallzBadge", val);
+            PlayerSettingRW.SetPlayerValue("HomeBallzBadge", value);
             var badge = ballzButton.transform.Find("Badge");
-            if (val > 0)
+            if (value > 0)
             {
                 badge.gameObject.SetActive(true);
-                badge.Find("Text").GetComponent<Text>().text = val.ToString();
+                badge.Find("Text").GetComponent<Text>().text = value.ToString();
             }
             else
             {
