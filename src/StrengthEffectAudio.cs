@@ -21,7 +21,7 @@ public class StrengthEffectAudio : MonoBehaviour
 	void OnHolding()
 	{
         // With sound off, the pitch is not changed at all.
-        if(AudioManager.IsSoundOn == true)
+        if(AudioManager.IsSoundOn)
         {
 	        if (!audioEffect.isPlaying)
 	        {
