@@ -104,15 +104,15 @@ public class GameOverPanel : MonoBehaviour
 
     public void ShowPanel(bool newRecord)
     {
-        // good is always false here, so both reward marks start hidden.
-        bool good = false;
+        // The reward marks are switched off, so both start hidden.
+        bool rewardMarksEnabled = false;
 
         if (newRecord)
         {
             IsNewRecordRewardAvailable = true;
         }
-        rateRewardMark.SetActive(good && !RateShareHelper.Rated);
-        shareRewardMark.SetActive(good && IsNewRecordRewardAvailable);
+        rateRewardMark.SetActive(rewardMarksEnabled && !RateShareHelper.Rated);
+        shareRewardMark.SetActive(rewardMarksEnabled && IsNewRecordRewardAvailable);
 
         MainGameController mainController = MainGameController.Instance;
         mainController.gameHUD.gameObject.SetActive(false);
@@ -201,10 +201,10 @@ public class GameOverPanel : MonoBehaviour
         RateShareHelper.onShareCompleted -= OnShareCompleted;
     }
 
-    private void OnShareCompleted(bool suc, object args)
+    private void OnShareCompleted(bool succeeded, object args)
     {
         RateShareHelper.onShareCompleted -= OnShareCompleted;
-        if (suc)
+        if (succeeded)
         {
             ShowGotStarRewards(I2LocalizationStringExtension.GetLocalizedString("ShareAppRewards"), rateShareRewardStars);
             IsNewRecordRewardAvailable = false;
