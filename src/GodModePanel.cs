@@ -11,13 +11,13 @@ public class GodModePanel : MonoBehaviour
     {
         // Lock states are set directly without Refresh, so labels keep their old look until
         // refreshed elsewhere.
-        foreach (var unit in MainGameController.Instance.homePanel.skinPanel.ballsContent.GetComponentsInChildren<GameSkinItemBase>())
+        foreach (var skin in MainGameController.Instance.homePanel.skinPanel.ballsContent.GetComponentsInChildren<GameSkinItemBase>())
         {
-            unit.lockState = GameSkinItemBase.LockState.Unlocked;
+            skin.lockState = GameSkinItemBase.LockState.Unlocked;
         }
-        foreach (var unit in MainGameController.Instance.homePanel.skinPanel.stagesContent.GetComponentsInChildren<GameSkinItemBase>())
+        foreach (var skin in MainGameController.Instance.homePanel.skinPanel.stagesContent.GetComponentsInChildren<GameSkinItemBase>())
         {
-            unit.lockState = GameSkinItemBase.LockState.Unlocked;
+            skin.lockState = GameSkinItemBase.LockState.Unlocked;
         }
     }
 
