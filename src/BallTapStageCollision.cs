@@ -11,7 +11,7 @@ public class BallTapStageCollision : MonoBehaviour
 		}
 	}
 
-	void OnTapStage(Collision stage)
+	void OnTapStage(Collision collision)
     {
     }
 }
